@@ -324,8 +324,8 @@ public class GamePlay : MonoBehaviour {
 			{
 				totalBool = 1;
 				bonusIncrement = 0;
+				bonusBool = 0;
 			}
-			bonusBool = 0;
 		}
 		if(menang == 1 && bonusBool == 1 && coinIncrement2 <= coin)
 		{
