@@ -32,12 +32,12 @@ public class MenuTests {
 	[Fact]
 	public void MenuMusicIsMadeWhenOnKeptThroughLoadsAndGoneInALevel() {
 		Game.Start("scenesMainMenu", ("star1_1", 3));
-		Assert.Equal(1, Game.Count("GameController"));
+		GameObject music = GameObject.FindGameObjectWithTag("GameController");
 		Game.Tap("btn_Play");
 		Game.SceneAfterFade();
 		Game.Tap("Stage1");
 		Game.SceneAfterFade();
-		Assert.Equal(1, Game.Count("GameController"));
+		Assert.Equal(new[] { music }, GameObject.FindGameObjectsWithTag("GameController"));
 		Game.Tap("panelLevel2");
 		Assert.Equal("scenesLv1_2", Game.SceneAfterFade());
 		Assert.Equal(0, Game.Count("GameController"));
