@@ -120,14 +120,17 @@ public static class Host {
 		GameObject obj = transform.gameObject;
 		string line = indent + obj.name + (obj.tag != "Untagged" ? " [" + obj.tag + "]" : "") + " " + transform.position;
 		Renderer renderer = obj.renderer;
+		Texture texture = renderer ? renderer.material.GetTexture("_MainTex") : null;
+		TextMesh text = obj.GetComponent<TextMesh>();
+		Camera camera = obj.GetComponent<Camera>();
 		if (renderer && !renderer.enabled)
 			line += " hidden";
-		if (renderer && renderer.material.GetTexture("_MainTex"))
-			line += " texture " + renderer.material.GetTexture("_MainTex").name;
-		if (obj.GetComponent<TextMesh>())
-			line += " text \"" + obj.GetComponent<TextMesh>().text.Replace("\n", "\\n") + "\"";
-		if (obj.GetComponent<Camera>())
-			line += " rect " + obj.GetComponent<Camera>().rect;
+		if (texture)
+			line += " texture " + texture.name;
+		if (text)
+			line += " text \"" + text.text.Replace("\n", "\\n") + "\"";
+		if (camera)
+			line += " rect " + camera.rect;
 		Console.WriteLine(line);
 		for (int i = 0; i < transform.childCount; i++)
 			Show(transform.GetChild(i), indent + "  ");

@@ -298,13 +298,14 @@ namespace UnityEngine {
 		public static void Frame() {
 			clock += Time.deltaTime;
 			Input.Step();
-			foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>()) {
+			MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
+			foreach (MonoBehaviour behaviour in behaviours) {
 				if (!behaviour.started && behaviour) {
 					behaviour.started = true;
 					Call(behaviour, "Start");
 				}
 			}
-			foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+			foreach (MonoBehaviour behaviour in behaviours)
 				if (behaviour.started && behaviour)
 					Call(behaviour, "Update");
 			foreach (Routine routine in routines.ToArray()) {

@@ -64,10 +64,13 @@ namespace UnityEngine {
 			get {
 				if (stored == null) {
 					stored = new Dictionary<string, int>();
-					if (File.Exists(path))
-						foreach (string line in File.ReadAllLines(path))
-							if (line.Contains('='))
-								stored[line.Substring(0, line.IndexOf('='))] = int.Parse(line.Substring(line.IndexOf('=') + 1));
+					if (File.Exists(path)) {
+						foreach (string line in File.ReadAllLines(path)) {
+							string[] pair = line.Split('=', 2);
+							if (pair.Length == 2)
+								stored[pair[0]] = int.Parse(pair[1]);
+						}
+					}
 				}
 				return stored;
 			}
