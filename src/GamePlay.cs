@@ -255,7 +255,7 @@ public class GamePlay : MonoBehaviour {
 			}
 			iTween.PunchScale(panelMenangIn,iTween.Hash("x",-0.5,"y",-0.5,"time",1));
 			
-			bonus = (int) time * (int) multiplier;
+			bonus = (int) ((int) time * multiplier);
 			if(bonus > 500) { bonus = 500; }
 			totalScore = bonus + score;
 			if(PlayerPrefs.HasKey(bonusLevel))
@@ -340,6 +340,9 @@ public class GamePlay : MonoBehaviour {
 					coinIncrement+=15;
 					coinIncrement2+=15;
 				}
+		}else if(menang == 1 && coinIncrement2 > coin)
+		{
+			tempText2.text = PlayerPrefs.GetInt("coin")+string.Empty;
 		}
 
 		if(totalBool == 1 && totalIncrement <= totalScore)

@@ -380,6 +380,7 @@ public class Tutorial : MonoBehaviour {
 			
 			if (flag3 == 1){
 				iTween.StopByName("tween3");
+				StopCoroutine("lampu");
 			}
 		}
 		
@@ -404,6 +405,7 @@ public class Tutorial : MonoBehaviour {
 			
 			if (flag7 == 1){
 				iTween.StopByName("tween7");
+				StopCoroutine("lampu2");
 			}
 		}
 		

@@ -38,6 +38,21 @@ public class PlayTests {
 	}
 
 	[Fact]
+	public void LeavingAPageWhileItsLampsAreLitStopsItsHandAnimation() {
+		Game.Start("scenesLv1_1_tutorial");
+		Game.Tap("btnNext");
+		Host.Wait(7);
+		Game.Tap("btnNext", "btnNext");
+		Host.Wait(3);
+		Assert.True(Game.Shown("glow4"));
+		Host.Wait(6);
+		Assert.True(Game.Shown("glow8"));
+		Game.Tap("btnPrev");
+		Host.Wait(3);
+		Assert.True(Game.Shown("glow8"));
+	}
+
+	[Fact]
 	public void SolvingInTheFewestMovesWinsThreeStarsOnce() {
 		Game.Start("scenesLv1_2", ("totalClear", 4), ("coin", 10), ("musicBool", 0));
 		Assert.Equal(0, Game.Count("GameController"));

@@ -214,6 +214,13 @@ namespace UnityEngine {
 			Engine.Call(this, methodName);
 		}
 
+		/// <summary>
+		/// Stops this script's coroutines of that method, however they were started.
+		/// </summary>
+		public void StopCoroutine(string methodName) {
+			Engine.Stop(this, methodName);
+		}
+
 		internal override Component Clone(GameObject owner) {
 			MonoBehaviour copy = (MonoBehaviour)base.Clone(owner);
 			copy.started = false;
@@ -249,6 +256,7 @@ namespace UnityEngine {
 		class Routine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
+			public string method;
 			public double at;
 		}
 
@@ -333,10 +341,14 @@ namespace UnityEngine {
 		internal static void Call(MonoBehaviour behaviour, string method) {
 			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
 			if (info != null && info.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null) is IEnumerator body) {
-				Routine routine = new Routine { owner = behaviour, body = body };
+				Routine routine = new Routine { owner = behaviour, body = body, method = method };
 				if (Advance(routine))
 					routines.Add(routine);
 			}
+		}
+
+		internal static void Stop(MonoBehaviour behaviour, string method) {
+			routines.RemoveAll(routine => routine.owner == behaviour && routine.method == method);
 		}
 
 		static bool Advance(Routine routine) {
