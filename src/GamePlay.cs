@@ -55,10 +55,10 @@ public class GamePlay : MonoBehaviour {
     public int countMusic;
 
 	void Start () {
-		hintLevel = "hint"+currLevel+string.Empty;
-		starLevel = "star"+currLevel+string.Empty;
-		scorelevel = "score"+currLevel+string.Empty;
-		bonusLevel = "bonus"+currLevel+string.Empty;
+		hintLevel = "hint"+currLevel;
+		starLevel = "star"+currLevel;
+		scorelevel = "score"+currLevel;
+		bonusLevel = "bonus"+currLevel;
 		
 		if(PlayerPrefs.GetInt("musicBool") == 1)
 		{
@@ -157,8 +157,7 @@ public class GamePlay : MonoBehaviour {
 				}
 			}
 		}
-		GameObject tempObj;
-		tempObj = GameObject.FindGameObjectWithTag("GameController");
+		GameObject tempObj = GameObject.FindGameObjectWithTag("GameController");
 		if(tempObj) {
 			Destroy(tempObj);
 		}
@@ -378,7 +377,7 @@ public class GamePlay : MonoBehaviour {
 			if (Physics.Raycast (ray,out hit,100)) {
 				for(int i = 0; i < totalButton; i++)
 				{
-					if(hit.collider.name == "button"+(i+1)+string.Empty && menang == 0 && pause == 0)
+					if(hit.collider.name == "button"+(i+1) && menang == 0 && pause == 0)
 					{
 						for(int a  = 0; a < lampAnswer[i].Length; a++)
 						{
@@ -424,8 +423,7 @@ public class GamePlay : MonoBehaviour {
 				{
 					playSound();
 					pause = 0;
-					Vector3 temp = panelPause.transform.position;
-					temp = panelPauseIn.transform.position;
+					Vector3 temp = panelPauseIn.transform.position;
 					iTween.MoveTo(panelPauseIn,iTween.Hash("y",temp.y-5,"time",0.2,"easeType","easeOutQuad","onComplete","resume","onCompleteTarget",this.gameObject));
 				}
 				if(hit.collider.name == "btnHint" && menang == 0 && pause == 0)
@@ -444,7 +442,7 @@ public class GamePlay : MonoBehaviour {
 				if(hit.collider.name == "btnNo")
 				{
 					playSound();
-					Vector3 temp = panelHint.transform.position;
+					Vector3 temp;
 					GameObject[] prices = GameObject.FindGameObjectsWithTag("priceList");
 					int n = 0;
 					foreach(GameObject x in prices)
@@ -818,8 +816,7 @@ public class GamePlay : MonoBehaviour {
 	
 	private void audioController(string buttonName, int x, Texture[] texture, ref int flag, int content) {
 		
-		GameObject tempObj;
-		tempObj = GameObject.Find(buttonName);
+		GameObject tempObj = GameObject.Find(buttonName);
 		flag = content;
 		tempObj.renderer.material.SetTexture("_MainTex",texture[content]);
 	}

@@ -33,7 +33,7 @@ public class LevelSelect : MonoBehaviour {
 		// "star{stage}_{x}" indexes starCount, so a stored 2 picks starCount[2].
 		for(int x = 1; x<16; x++){
 				
-				string starName = "star"+stage+"_"+x+"";
+				string starName = "star"+stage+"_"+x;
 				
 				if(PlayerPrefs.HasKey(starName))
 				{
@@ -41,17 +41,17 @@ public class LevelSelect : MonoBehaviour {
 				}
 				else if(!PlayerPrefs.HasKey(starName) && x != 1)
 				{
-					string unlockLevel = "star"+stage+"_"+(x-1)+""; //cari level sebelum level ini
+					string unlockLevel = "star"+stage+"_"+(x-1); //cari level sebelum level ini
 					// Level x gets a lock only when neither it nor the level before it has a star
 					// entry, and level 1 never does. For example, stars saved for levels 1 and 2
 					// leave level 3 open and lock levels 4 to 15.
 					if(!PlayerPrefs.HasKey(unlockLevel))
 					{
-						string name = "panelLevel"+x+"";
+						string name = "panelLevel"+x;
 						Vector3 tempVector = GameObject.Find(name).transform.position;
 						tempVector.z = 2.5f;
 					
-						GameObject lockedStage = (GameObject)Instantiate(locked,tempVector, Quaternion.identity);
+						Instantiate(locked,tempVector, Quaternion.identity);
 					}
 				}
 			}
@@ -104,7 +104,7 @@ public class LevelSelect : MonoBehaviour {
 					{
 						if(hit.collider.name =="panelLevel" + x && pressed == 0)
 						{
-							enterLevel("scenesLv"+stage+"_"+x+"");
+							enterLevel("scenesLv"+stage+"_"+x);
 						}
 					}
 				}else{
@@ -114,7 +114,7 @@ public class LevelSelect : MonoBehaviour {
 					{
 						if(hit.collider.name =="panelLevel" + x && pressed == 0)
 						{
-							enterLevel("scenesLv"+stage+"_"+x+"");
+							enterLevel("scenesLv"+stage+"_"+x);
 						}
 					}
 				}

@@ -81,7 +81,7 @@ public class StageSelect : MonoBehaviour {
 
     	panRecognizer.gestureCompleteEvent += ( r ) =>
 		{
-			releasePos = 0 + cube.transform.position.x;
+			releasePos = cube.transform.position.x;
 			Debug.Log(releasePos);
 			
 			// Each call passes the band around the current stop, that stop, and the stops on
