@@ -823,20 +823,18 @@ public class GamePlay : MonoBehaviour {
 	
 	void musicOn()
 	{
-		GameObject backSound;
-		backSound = GameObject.FindGameObjectWithTag("backMusic1");
-		if(!backSound)
+		GameObject temp = GameObject.FindGameObjectWithTag("backMusic1");
+		if(!temp)
 		{
-			Instantiate(this.backSound,Vector3.zero,Quaternion.identity);
+			Instantiate(backSound,Vector3.zero,Quaternion.identity);
 		}
 	}
 	void musicOff()
 	{
-		GameObject backSound;
-		backSound = GameObject.FindGameObjectWithTag("backMusic1");
-		if(backSound)
+		GameObject temp = GameObject.FindGameObjectWithTag("backMusic1");
+		if(temp)
 		{
-			Destroy(backSound);
+			Destroy(temp);
 		}
 	}
 }

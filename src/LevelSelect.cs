@@ -146,9 +146,9 @@ public class LevelSelect : MonoBehaviour {
 	void showAlert(string unlock){
 		pressed = 1;
 		PlayerPrefs.SetInt(unlock, 1);
-		Vector3 tempScale =  panelUnlock.transform.position;
-		tempScale.x = 0;
-		panelUnlock.transform.position = tempScale;
+		Vector3 tempVector =  panelUnlock.transform.position;
+		tempVector.x = 0;
+		panelUnlock.transform.position = tempVector;
 		iTween.MoveFrom(panelDialog, iTween.Hash("y",-10, "time", 1, "easeType", "easeOutElastic"));
 		
 		Curtain c = this.gameObject.GetComponent<Curtain>();

@@ -91,9 +91,9 @@ public class Option : MonoBehaviour {
 					pressed = 0;
 					playSound();
 					
-					Vector3 textPosX = textCred.transform.position;
-					textPosX.y = textPosition.y;
-					textCred.transform.position = textPosX;
+					Vector3 textPos = textCred.transform.position;
+					textPos.y = textPosition.y;
+					textCred.transform.position = textPos;
 					
 					showPanel(40,panelCredit);
 					showPanel(0, panelOption);

@@ -229,9 +229,9 @@ public class StageSelect : MonoBehaviour {
 				{
 					pressed = 0;
 					playSound();
-					Vector3 tempScale = panelAlert.transform.position;
-					tempScale.x = 20;
-					panelAlert.transform.position = tempScale;
+					Vector3 tempVector = panelAlert.transform.position;
+					tempVector.x = 20;
+					panelAlert.transform.position = tempVector;
 				}
 			}
 		}
@@ -248,9 +248,9 @@ public class StageSelect : MonoBehaviour {
 	}
 	
 	void showAlert(int x){
-		Vector3 tempScale =  panelAlert.transform.position;
-		tempScale.x = 0;
-		panelAlert.transform.position = tempScale;
+		Vector3 tempVector =  panelAlert.transform.position;
+		tempVector.x = 0;
+		panelAlert.transform.position = tempVector;
 		
 		iTween.PunchScale(panelDialog, iTween.Hash("x",-.5,"y",-.5, "time",1));
 		

@@ -83,24 +83,24 @@ public class Tutorial : MonoBehaviour {
 //void Update Memuat scripts yang berulang2 - looping
 	void Update () {
 
-		var P = glow4.transform.position;
-		var Q = tangan.transform.position;
-		Q.z = P.z;
+		var glowPos = glow4.transform.position;
+		var handPos = tangan.transform.position;
+		handPos.z = glowPos.z;
 		
-		tangan.transform.position = Q;
+		tangan.transform.position = handPos;
 		
 		hint.transform.Rotate (0f,0f,Time.deltaTime*90);
 		
-		P = glow8.transform.position;
-		Q = tangan2.transform.position;
+		glowPos = glow8.transform.position;
+		handPos = tangan2.transform.position;
 		
-		var R = hint.transform.position;
+		var hintPos = hint.transform.position;
 		
-		Q.z = P.z + 0.02f;
-		R.z = P.z + 0.03f;
+		handPos.z = glowPos.z + 0.02f;
+		hintPos.z = glowPos.z + 0.03f;
 		
-		tangan2.transform.position = Q;
-		hint.transform.position = R;
+		tangan2.transform.position = handPos;
+		hint.transform.position = hintPos;
 		
 		if (flag==1){
 			Debug.Log("s");
@@ -239,11 +239,11 @@ public class Tutorial : MonoBehaviour {
 	
 	tangan.transform.position = startPosition;
 	
-	var P = glow4.transform.position;
-	var Q = tangan.transform.position;
-	Q.z = P.z;
+	var glowPos = glow4.transform.position;
+	var handPos = tangan.transform.position;
+	handPos.z = glowPos.z;
 	
-	tangan.transform.position = Q;
+	tangan.transform.position = handPos;
 	
 	flag3 = 0;
 	flag1 = 1;
@@ -301,14 +301,14 @@ public class Tutorial : MonoBehaviour {
 		
 		tangan2.transform.position = startPosition2;
 		
-		var R = glow8.transform.position;
-		var F = tangan2.transform.position;
-		var V = hint.transform.position;
-		F.z = R.z;
-		V.z = R.z;
+		var glowPos = glow8.transform.position;
+		var handPos = tangan2.transform.position;
+		var hintPos = hint.transform.position;
+		handPos.z = glowPos.z;
+		hintPos.z = glowPos.z;
 		
-		tangan2.transform.position = F;
-		hint.transform.position = V;
+		tangan2.transform.position = handPos;
+		hint.transform.position = hintPos;
 		
 		iTween.MoveFrom(tangan2, iTween.Hash("name", "tween4", "y", -3, "x", 3, "time", 1, "easeType", "easeOutSine", "delay", 1f, "onComplete", "nextTweenB", "onCompleteTarget", gameObject));
 	}
